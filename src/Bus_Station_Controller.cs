@@ -19,6 +19,7 @@ public class Bus_Station_Controller : MonoBehaviour
     }
     void Start()
     {
+        PlayerScript.countertruck++;
         busStopCam.SetActive(true);
         // Timeline and BusStop steps sit inside the door loop, so they repeat per door; with no
         // doors none of them run.

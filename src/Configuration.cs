@@ -21,10 +21,15 @@ public class Configuration : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Reapplied every frame so the bar follows the currently selected truck. Level 0, or a
-        // Truckindex outside 0–3, matches no branch and leaves the bar and its child as they were.
+        // Reapplied every frame so the bar follows the currently selected truck. A Truckindex
+        // outside 0–3 matches no branch and leaves the bar and its child as they were.
         if (mainmenu.instance.Truckindex == 0)
         {
+            if (PlayerPrefs.GetInt("speed1") == 0)
+            {
+                Speedconfig.GetComponent<Image>().fillAmount = 0.3f;
+                Speedconfig.transform.GetChild(0).gameObject.SetActive(true);
+            }
             if (PlayerPrefs.GetInt("speed1") == 1)
             {
                 // The fill is 0.3 + 0.1 × level, so level 1 gives 0.4 and level 3 gives 0.6.
@@ -46,6 +51,11 @@ public class Configuration : MonoBehaviour {
         }
         if (mainmenu.instance.Truckindex == 1)
         {
+            if (PlayerPrefs.GetInt("speed2") == 0)
+            {
+                Speedconfig.GetComponent<Image>().fillAmount = 0.3f;
+                Speedconfig.transform.GetChild(0).gameObject.SetActive(true);
+            }
             if (PlayerPrefs.GetInt("speed2") == 1)
             {
                 Speedconfig.GetComponent<Image>().fillAmount = 0.4f;
@@ -64,6 +74,11 @@ public class Configuration : MonoBehaviour {
         }
         if (mainmenu.instance.Truckindex == 2)
         {
+            if (PlayerPrefs.GetInt("speed3") == 0)
+            {
+                Speedconfig.GetComponent<Image>().fillAmount = 0.3f;
+                Speedconfig.transform.GetChild(0).gameObject.SetActive(true);
+            }
             if (PlayerPrefs.GetInt("speed3") == 1)
             {
                 Speedconfig.GetComponent<Image>().fillAmount = 0.4f;
@@ -82,6 +97,11 @@ public class Configuration : MonoBehaviour {
         }
         if (mainmenu.instance.Truckindex == 3)
         {
+            if (PlayerPrefs.GetInt("speed4") == 0)
+            {
+                Speedconfig.GetComponent<Image>().fillAmount = 0.3f;
+                Speedconfig.transform.GetChild(0).gameObject.SetActive(true);
+            }
             if (PlayerPrefs.GetInt("speed4") == 1)
             {
                 Speedconfig.GetComponent<Image>().fillAmount = 0.4f;

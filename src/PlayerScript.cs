@@ -387,6 +387,18 @@ public class PlayerScript : MonoBehaviour
 
         BusStop = false;
     }
+
+    public void wash()
+    {
+        GameObject.FindGameObjectWithTag("Wash").transform.GetChild(0).gameObject.SetActive(false);
+        GetComponent<RCC_CarControllerV3>().GetComponent<Rigidbody>().drag = 0.05f;
+    }
+
+    public void fuel()
+    {
+        GameObject.FindGameObjectWithTag("Fuel").transform.GetChild(0).gameObject.SetActive(false);
+        GetComponent<RCC_CarControllerV3>().GetComponent<Rigidbody>().drag = 0.05f;
+    }
     /// <summary>
     /// Only slow vehicles (speed ≤ 10) get drag 5. At the end, drag returns to 0.05 and the latch
     /// clears. PickupBool itself is left set.

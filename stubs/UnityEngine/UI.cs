@@ -1,0 +1,66 @@
+// Stand-in for Unity's UI, events, event system and navigation components (UnityEngine.UI,
+// .Events, .EventSystems, .AI): the state the scripts set and read, no layout or drawing.
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Image : Behaviour
+    {
+        float fill = 1f;
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Slider : Behaviour
+    {
+        float current;
+        public float minValue, maxValue = 1f;
+        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        List<UnityAction> calls = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { calls.Add(call); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in calls.ToArray()) call();
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current;
+
+        /// <summary>Set by the host while the pointer is over a UI element.</summary>
+        public bool pointerOverUI;
+
+        void Awake() { current = this; }
+
+        public bool IsPointerOverGameObject() { return pointerOverUI; }
+    }
+}
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour { }
+}

@@ -47,10 +47,11 @@ public static class Host
     {
         string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
+        string rest = string.Join(" ", w.Skip(1));
         switch (w[0])
         {
             case "call": Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
-            case "on": case "off": Find(w[1]).SetActive(w[0] == "on"); break;
+            case "on": case "off": Find(rest).SetActive(w[0] == "on"); break;
             case "key": Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
             case "drag": Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); return;
             case "pinch": Pinch(Num(w[1]), Num(w[2])); return;
@@ -60,7 +61,7 @@ public static class Host
             case "leave": Touch(w[1], "OnTriggerExit", false); break;
             case "hit": Touch(w[1], "OnCollisionEnter", true); break;
             case "gear": RCC_CarControllerV3.instance.direction = w[1] == "reverse" ? -1 : 1; break;
-            case "look": Look(w.Length > 1 ? w[1] : null); return;
+            case "look": Look(w.Length > 1 ? rest : null); return;
             default: Console.WriteLine("unknown command: " + w[0]); return;
         }
         EngineHost.Step(Frame);

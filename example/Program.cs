@@ -15,7 +15,8 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             Debug.Log("> " + line);
-            Host.Command(line);
+            try { Host.Command(line); }
+            catch (Exception e) { Console.Error.WriteLine("bad command: " + e.Message); }
         }
     }
 }

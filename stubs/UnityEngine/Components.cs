@@ -38,13 +38,13 @@ namespace UnityEngine
         public float drag, mass = 1f;
         public Vector3 velocity;
 
-        /// <summary>Pushes away from the centre, weaker towards the radius; the upwards modifier lifts the push.</summary>
+        /// <summary>Pushes away from the centre, weaker towards the radius; the push comes from upwardsModifier below the centre.</summary>
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
             Vector3 away = transform.position - explosionPosition;
             float distance = away.magnitude;
             if (distance > explosionRadius) return;
-            Vector3 direction = (away.normalized + Vector3.up * (upwardsModifier / explosionRadius)).normalized;
+            Vector3 direction = (transform.position - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
             velocity = velocity + direction * (explosionForce * (1f - distance / explosionRadius) / mass);
         }
     }

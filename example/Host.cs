@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host's part of the engine: starts the game and turns typed commands into what a player's
@@ -52,6 +53,7 @@ public static class Host
         {
             case "call": Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
             case "on": case "off": Find(rest).SetActive(w[0] == "on"); break;
+            case "slide": Slide(string.Join(" ", w.Skip(1).Take(w.Length - 2)), Num(w[w.Length - 1])); break;
             case "key": Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
             case "drag": Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); return;
             case "pinch": Pinch(Num(w[1]), Num(w[2])); return;
@@ -79,6 +81,14 @@ public static class Host
         object[] args = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
         try { m.Invoke(c, args); }
         catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+    }
+
+    /// <summary>A finger moves the named slider: it takes the value within its range, then its On Value Changed entry runs.</summary>
+    static void Slide(string name, float value)
+    {
+        Slider slider = Find(name).GetComponent<Slider>();
+        slider.value = value;
+        slider.onValueChanged.Invoke(slider.value);
     }
 
     static void Drag(float x1, float y1, float x2, float y2)

@@ -83,6 +83,7 @@ public static class Scenes
         for (int i = 1; i <= 10; i++) Button("Level" + i, m.lvls, false);
         m.settingPanel = Obj("settingPanel", active: false);
         m.VolumeSlider = Add<Slider>("VolumeSlider", m.settingPanel);
+        m.VolumeSlider.onValueChanged.AddListener(m.SetVolume);
         m.notEnoughCoinsPanel = Obj("notEnoughCoinsPanel", active: false);
         m.Loading = Obj("Loading");
         m.TruckPrices = new List<int> { 0, 1000, 2000, 3000 };

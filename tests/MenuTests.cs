@@ -168,10 +168,12 @@ public class MenuTests : GameTest
     [Fact]
     public void VolumeIsStoredFromTheSlider()
     {
-        Get<Slider>("VolumeSlider").value = 0.25f;
-        Do("call mainmenu.SetVolume 0.9");
+        Do("call mainmenu.Buttons setting", "slide VolumeSlider 0.25");
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Volume"));
         Assert.Equal(0.25f, AudioListener.volume);
+        Do("slide VolumeSlider 1.5");
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Volume"));
+        Assert.Equal(1f, AudioListener.volume);
     }
 
     [Fact]

@@ -2,6 +2,8 @@
 // .Events, .EventSystems, .AI): the state the scripts set and read, no layout or drawing.
 using System.Collections.Generic;
 
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
@@ -24,6 +26,7 @@ namespace UnityEngine.UI
     {
         float current;
         public float minValue, maxValue = 1f;
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
         public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
     }
 }
@@ -41,6 +44,20 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray()) call();
+        }
+    }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in calls.ToArray()) call(arg0);
         }
     }
 }

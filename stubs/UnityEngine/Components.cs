@@ -56,7 +56,7 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             return EngineHost.objects.Where(g => g.activeInHierarchy && Vector3.Distance(g.transform.position, position) <= radius)
-                .SelectMany(g => g.components.OfType<Collider>()).Where(c => !c.destroyed).ToArray();
+                .SelectMany(g => g.GetComponents<Collider>()).ToArray();
         }
     }
 

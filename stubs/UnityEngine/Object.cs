@@ -113,7 +113,7 @@ namespace UnityEngine
         static void Collect<T>(Transform t, List<T> found) where T : Component
         {
             if (!t.gameObject.activeInHierarchy) return;
-            found.AddRange(t.gameObject.components.OfType<T>().Where(c => !c.destroyed));
+            found.AddRange(t.gameObject.GetComponents<T>());
             foreach (Transform child in t.children) Collect(child, found);
         }
     }

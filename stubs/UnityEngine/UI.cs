@@ -1,7 +1,6 @@
 // Stand-in for Unity's UI, events, event system and navigation components (UnityEngine.UI,
 // .Events, .EventSystems, .AI): the state the scripts set and read, no layout or drawing.
 using System.Collections.Generic;
-
 using UnityEngine.Events;
 
 namespace UnityEngine.UI

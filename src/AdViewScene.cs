@@ -180,6 +180,7 @@ public class AdViewScene : MonoBehaviour {
 	{
 		if (this.adView) {
 			this.adView.Dispose ();
+			this.adView = null;
 
 			// The flag stays set for one second after disposal before it is cleared, so the panel
 			// checks above cannot reload the banner sooner.

@@ -32,21 +32,22 @@ public class DirectionHelper : MonoBehaviour
     {
         // Resetting all three first leaves only the current arrow highlighted.
         DefaultColor();
-        // Only this fade's completion advances the cycle.
-        TargetSprites[0].DOFade(1, 0.8f).OnComplete(Fade_1);
-        TargetSprites[0].DOColor(GamePlay.instance._color, 0.8f);
+        // Only the colour tween's completion advances the cycle. It is made after the fade, so it
+        // finishes last and the next reset is not overwritten by it.
+        TargetSprites[0].DOFade(1, 0.8f);
+        TargetSprites[0].DOColor(GamePlay.instance._color, 0.8f).OnComplete(Fade_1);
     }
     void Fade_1()
     {
         DefaultColor();
-        TargetSprites[1].DOFade(1, 0.8f).OnComplete(Fade_2);
-        TargetSprites[1].DOColor(GamePlay.instance._color, 0.8f);
+        TargetSprites[1].DOFade(1, 0.8f);
+        TargetSprites[1].DOColor(GamePlay.instance._color, 0.8f).OnComplete(Fade_2);
     }
     void Fade_2()
     {
         DefaultColor();
         // Completing arrow 2 restarts at arrow 0, so the cycle repeats while the object lives.
-        TargetSprites[2].DOFade(1, 0.8f).OnComplete(Fade_0);
-        TargetSprites[2].DOColor(GamePlay.instance._color, 0.8f);
+        TargetSprites[2].DOFade(1, 0.8f);
+        TargetSprites[2].DOColor(GamePlay.instance._color, 0.8f).OnComplete(Fade_0);
     }
 }

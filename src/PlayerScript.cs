@@ -120,9 +120,9 @@ public class PlayerScript : MonoBehaviour
             if (damagecounter >= 6)
             {
                 Healthbar.GetComponent<Image>().fillAmount = 0.0f;
-                // This runs on every frame while the count holds, so one Explossion call is queued
-                // per frame.
-                Invoke("Explossion",1.5f);
+                // This runs on every frame while the count holds, so a call is queued only while
+                // none is pending.
+                if (!IsInvoking("Explossion")) Invoke("Explossion",1.5f);
             }
         }
         // Tougher vehicles get more steps. Truck 1 is destroyed at 8 hits, truck 2 at 10 and truck
@@ -148,7 +148,7 @@ public class PlayerScript : MonoBehaviour
             if (damagecounter >= 8)
             {
                 Healthbar.GetComponent<Image>().fillAmount = 0.0f;
-                Invoke("Explossion", 1.5f);
+                if (!IsInvoking("Explossion")) Invoke("Explossion", 1.5f);
             }
         }
         if (mainmenu.currentmode == 0 && mainmenu.currentTruck == 2)
@@ -177,7 +177,7 @@ public class PlayerScript : MonoBehaviour
             if (damagecounter >= 10)
             {
                 Healthbar.GetComponent<Image>().fillAmount = 0.0f;
-                Invoke("Explossion", 1.5f);
+                if (!IsInvoking("Explossion")) Invoke("Explossion", 1.5f);
             }
         }
         if (mainmenu.currentmode == 0 && mainmenu.currentTruck ==3)
@@ -210,7 +210,7 @@ public class PlayerScript : MonoBehaviour
             if (damagecounter >= 12)
             {
                 Healthbar.GetComponent<Image>().fillAmount = 0.0f;
-                Invoke("Explossion", 1.5f);
+                if (!IsInvoking("Explossion")) Invoke("Explossion", 1.5f);
             }
         }
 

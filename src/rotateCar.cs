@@ -61,7 +61,7 @@ public class rotateCar : MonoBehaviour
             {
                 // The axis only sets the direction through its sign. Each drag step always turns a
                 // fixed 4 degrees.
-                rotation.y = (mouseOffset.x + mouseOffset.y) * sensitivity;
+                rotation.y = mouseOffset.x * sensitivity;
                 transform.RotateAround(player_lookat.position, rotation, time_to_rotate);
                 mouseReference = Input.mousePosition;
             }

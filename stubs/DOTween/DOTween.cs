@@ -22,10 +22,9 @@ namespace DG.Tweening
             return tween;
         }
 
-        /// <summary>All tweens move first; completion callbacks run after, so a callback sees the frame's final values.</summary>
+        /// <summary>Tweens move in the order they were made; each one's completion callback runs as it finishes.</summary>
         static void Update()
         {
-            List<Tween> done = new List<Tween>();
             foreach (Tween t in tweens.ToList())
             {
                 if (!t.target) { tweens.Remove(t); continue; }
@@ -34,11 +33,9 @@ namespace DG.Tweening
                 t.apply(Mathf.Clamp01(t.elapsed / t.duration));
                 if (t.elapsed < t.duration) continue;
                 t.playing = false;
-                done.Add(t);
                 if (t.autoKill) tweens.Remove(t);
-            }
-            foreach (Tween t in done)
                 if (t.onComplete != null) t.onComplete();
+            }
         }
     }
 

@@ -158,6 +158,8 @@ namespace UnityEngine
             timers.Add(new Timed { target = b, method = name, left = time, frame = frame });
         }
 
+        internal static bool IsInvoking(MonoBehaviour b, string name) { return timers.Exists(t => t.target == b && t.method == name); }
+
         internal static void StartCoroutine(MonoBehaviour b, string name)
         {
             IEnumerator routine = Call(b, name) as IEnumerator;

@@ -168,6 +168,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void Invoke(string methodName, float time) { EngineHost.Invoke(this, methodName, time); }
+        public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
         public void StartCoroutine(string methodName) { EngineHost.StartCoroutine(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }

@@ -10,8 +10,8 @@ public class Bus_Station_Controller : MonoBehaviour
 
     void Awake()
     {
-        DummyBus.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-        dummyPlayers = DummyBus.gameObject.transform.GetChild(0).gameObject;
+        DummyBus.transform.GetChild(0).gameObject.SetActive(true);
+        dummyPlayers = DummyBus.transform.GetChild(0).gameObject;
         // mainmenu.currentTruck picks the child to show and must be below the dummy players' child
         // count.
         dummyPlayers.transform.GetChild(mainmenu.currentTruck).gameObject.SetActive(true);

@@ -16,7 +16,7 @@ public class DirectionHelper : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             TargetSprites[i] = transform.GetChild(i).GetComponent<SpriteRenderer>();
-            TargetSprites[i].GetComponent<SpriteRenderer>().color = GamePlay.instance._defaultcolor;
+            TargetSprites[i].color = GamePlay.instance._defaultcolor;
         }
        Fade_0();
     }
@@ -25,7 +25,7 @@ public class DirectionHelper : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             TargetSprites[i] = transform.GetChild(i).GetComponent<SpriteRenderer>();
-            TargetSprites[i].GetComponent<SpriteRenderer>().color = GamePlay.instance._defaultcolor;
+            TargetSprites[i].color = GamePlay.instance._defaultcolor;
         }
     }
     void Fade_0()

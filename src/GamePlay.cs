@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using RCC = RCC_CarControllerV3;
 
 /// <summary>
 /// Drives one level: picks scenery, mode and level in Awake, places the vehicle and sets the level
@@ -287,8 +286,8 @@ public class GamePlay : MonoBehaviour
 
         isGearSwitched = false;
 
-        // -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on while driving.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen on while driving.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 
 
@@ -583,7 +582,7 @@ public class GamePlay : MonoBehaviour
             // Example: 125.7 seconds gives 2 minutes and 5 seconds, shown as 02:05.
             int minutes = Mathf.FloorToInt(mainmenu.currenttimeoflevel / 60F);
             int seconds = Mathf.FloorToInt(mainmenu.currenttimeoflevel - minutes * 60);
-            timeText.text = string.Empty + string.Format("{00:00}:{01:00}", minutes, seconds);
+            timeText.text = string.Format("{00:00}:{01:00}", minutes, seconds);
             // The clock runs only while the gameplay panel is shown, so pause, fail and service
             // screens hold it. The countdown also scales with timeScale.
             if (GamePlayPannel.active)
@@ -732,7 +731,7 @@ public class GamePlay : MonoBehaviour
     public void RearCambtn()
     {
         RearCamimage.SetActive(true);
-        rearCam.gameObject.SetActive(true);
+        rearCam.SetActive(true);
         rearmirroron.SetActive(false);
         rearmirroroff.SetActive(true);
 
@@ -742,7 +741,7 @@ public class GamePlay : MonoBehaviour
 
     public void RearCambtnoff() // RearCamOff Button
     {
-        rearCam.gameObject.SetActive(false);
+        rearCam.SetActive(false);
         rearmirroron.SetActive(true);
         rearmirroroff.SetActive(false);
         RearCamimage.SetActive(false);
@@ -884,7 +883,6 @@ public class GamePlay : MonoBehaviour
         // that Awake turned on stays active.
         if (mainmenu.currentlevel - 1 == 9)
         {
-            dummyPlayers = null;
             dummyPlayers = LevelsParent.transform.GetChild(1).gameObject;
             dummyPlayers.transform.GetChild(mainmenu.currentTruck).gameObject.SetActive(true);
         }

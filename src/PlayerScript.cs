@@ -57,7 +57,7 @@ public class PlayerScript : MonoBehaviour
         // Only the normal mode with Failmode 0 looks these up. For those levels, objects with
         // these tags must exist and have a first child, or this throws.
         if (mainmenu.currentmode == 0 &&PlayerPrefs.GetInt("Failmode") == 0)
-        {;
+        {
             if (mainmenu.currentlevel - 1 == 2 || mainmenu.currentlevel - 1 == 4)
             {
                 Washtimeline = GameObject.FindGameObjectWithTag("washtimeline").transform.GetChild(0).gameObject;

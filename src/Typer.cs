@@ -43,7 +43,7 @@ public class Typer : MonoBehaviour
         }
         else
         {
-            TypingText.text += leveltext.ToCharArray()[index];
+            TypingText.text += leveltext[index];
             index++;
 
             // The delay scales with frame time: 0.5 × 0.0167 ≈ 0.008 s at 60 fps, about one

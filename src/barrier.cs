@@ -14,7 +14,7 @@ public class barrier : MonoBehaviour
         // Only colliders tagged Truck or TrafficCar lift the barrier.
         if(col.tag == "Truck" || col.tag == "TrafficCar")
         {
-            barrieranim.GetComponent<Animator>().SetBool("openbarrier",true);
+            barrieranim.SetBool("openbarrier",true);
         }
     }
 
@@ -29,7 +29,7 @@ public class barrier : MonoBehaviour
         // Any tagged vehicle leaving lowers it, even if another is still inside.
         if(col.tag == "Truck" || col.tag == "TrafficCar")
         {
-            barrieranim.GetComponent<Animator>().SetBool("openbarrier",false);
+            barrieranim.SetBool("openbarrier",false);
         }
     }
 }

@@ -93,14 +93,12 @@ public class mainmenu : MonoBehaviour
             {
                 if (currentenv == 0)
                 {
-                    currentenv = 0;
                     Greenland.GetComponent<Button>().interactable = false;
                     Desert.GetComponent<Button>().interactable = true;
                     Snow.GetComponent<Button>().interactable = true;
                 }
                 if (currentenv == 1)
                 {
-                    currentenv = 1;
                     Desert.GetComponent<Button>().interactable = true;
                     Snow.GetComponent<Button>().interactable = false;
                     Greenland.GetComponent<Button>().interactable = true;
@@ -108,7 +106,6 @@ public class mainmenu : MonoBehaviour
                 }
                 if (currentenv == 2)
                 {
-                    currentenv = 2;
                     Snow.GetComponent<Button>().interactable = true;
                     Desert.GetComponent<Button>().interactable = false;
                     Greenland.GetComponent<Button>().interactable = true;
